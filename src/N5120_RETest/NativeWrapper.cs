@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Agilent.BasebandStudio.Framework;
 using Agilent.BasebandStudio.HwSystem;
 using Agilent.BasebandStudio.Licensing;
-using Agilent.BasebandStudio.Runtime.Windows32;
 using Agilent.BasebandStudio.N5101A;
 using Agilent.BasebandStudio.N5101A.Pci;
 using Agilent.BasebandStudio.N5103;
@@ -279,7 +278,7 @@ namespace Agilent.BasebandStudio.N5120
       }
       catch(Exception e)
       {
-        if (e is XmlException && e.Message.IndexOf("data at the root level is invalid") >= 0)
+        if (e is XmlException && e.Message.IndexOf("data at the root level is invalid", StringComparison.OrdinalIgnoreCase) >= 0)
           throw new Exception(filename + " is an invalid Settings File");
         else
           throw e;

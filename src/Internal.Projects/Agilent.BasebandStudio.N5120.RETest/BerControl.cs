@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Agilent.BasebandStudio;
-using Ber=Agilent.BasebandStudio.N5103.Ber;
+using Ber=Agilent.BasebandStudio.N5103.BER;
 
 namespace Agilent.BasebandStudio.N5120
 {
@@ -17,22 +17,9 @@ namespace Agilent.BasebandStudio.N5120
     {
         #region private
 
-        private Ber.BerController _c;
-
         #endregion
 
         #region constructor
-        /// <summary>
-        /// Constructor used by internal code to initialize the class.
-        /// </summary>
-        /// <param name="C">
-        /// The object that initializes this class.
-        /// </param>
-        internal BerControl(Ber.BerController c)
-        {
-            _c = c;
-
-        }
         #endregion
     }
 }

@@ -2,10 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Agilent.BasebandStudio.Framework;
-using Agilent.BasebandStudio.N5120.Internal;
-using Agilent.BasebandStudio.N5120.Internal.Link;
-using Agilent.BasebandStudio.N5120.Internal.TimingMeasurement;
-using Agilent.BasebandStudio.N5120.Internal.Hardware;
 
 namespace Agilent.BasebandStudio.N5120.CCW
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
-using Agilent.BasebandStudio.Runtime;
 
 namespace Agilent.BasebandStudio.N5120
 {
-	[Guid("88A3AA12-0A9D-4ec6-BE92-AF67F8804390"),
-	ClassInterface(ClassInterfaceType.None)]
-	public class BerControl : CCW.IBerControl, Destination
+	public partial class BerControl : CCW.IBerControl, Destination
 	{
 		private N5103.BER.BerController _c;
 		private BerResult _berResult;

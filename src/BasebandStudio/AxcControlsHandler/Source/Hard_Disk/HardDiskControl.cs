@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Agilent.BasebandStudio.Runtime;
 
 namespace Agilent.BasebandStudio.N5120
 {

@@ -29,8 +29,7 @@ namespace Agilent.BasebandStudio.N5120.Tests
             Assert.Equal(SetClearBit.Set, link.RXSdiAlarmBit);
             Assert.Equal(SetClearBit.Set, link.AcknowledgeREReset);
             int bfn = link.BfnCount;
-            Thread.Sleep(100);
-            Assert.NotEqual(bfn, link.BfnCount);
+            Assert.True(SpinWait.SpinUntil(() => link.BfnCount != bfn, 5000));
 
             test.DisconnectLink();
             Assert.Equal(LinkSetupState.ResetState, link.CurrentLinkState);

@@ -55,6 +55,7 @@ namespace Agilent.BasebandStudio.N5120.Tests
             Changed(waveform).SaveSettingsFile(file);
             RETest test = new RETest();
             test.OpenSettingsFile(file);
+            test.GetUplink().DestinationType = DestinationType.File;
             AssertChanged(test, waveform);
         }
 
@@ -68,6 +69,16 @@ namespace Agilent.BasebandStudio.N5120.Tests
             test.OpenQuickSetup(file);
             AssertChanged(test, waveform);
             Assert.Equal(100, test.RunDiagnosticTest());
+
+            // a file whose CurrentComponent holds no settings reinstalls the hardware and keeps the settings
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(file);
+            doc.SelectSingleNode("//CurrentComponent").RemoveAll();
+            doc.Save(file);
+            test.OpenQuickSetup(file);
+            test.OpenSettingsFile(file);
+            test.GetUplink().DestinationType = DestinationType.File;
+            AssertChanged(test, waveform);
 
             test.ConnectLink();
             int bfn = test.GetLinkControl().BfnCount;

@@ -265,6 +265,9 @@ namespace Agilent.BasebandStudio.N5120
           _reTest.SetHardwareSystem(sys.HardwareSystem as N5101A_N5103A_HwSystem);
         }
 
+        if (reTest_dataReader == null)
+          return;
+
         reTest_dataReader.MoveToContent();
         if (reTest_dataReader.HasAttributes)
         {

@@ -55,7 +55,6 @@ namespace Agilent.BasebandStudio.N5120.Tests
             Changed(waveform).SaveSettingsFile(file);
             RETest test = new RETest();
             test.OpenSettingsFile(file);
-            test.GetUplink().DestinationType = DestinationType.File;
             AssertChanged(test, waveform);
         }
 

@@ -107,7 +107,7 @@ namespace Agilent.BasebandStudio.N5120
             }
             set
             {
-                if ((int)value == (int)Hardware.TriggerSource.TriggerSourceCWIT1)
+                if (value == TriggerSource.ExtTrigger1)
                     _c.StartTriggerSource = Hardware.TriggerSource.TriggerSourceCWIT1;
                 else if (value == TriggerSource.ExtTrigger2)
                     _c.StartTriggerSource = Hardware.TriggerSource.TriggerSourceCWIT2;
@@ -178,7 +178,7 @@ namespace Agilent.BasebandStudio.N5120
             {
                 if (value == Polarity.Negative)
                     _c.StartTriggerPolarity = Hardware.PolarityType.PolarityNegative;
-                else if ((int)value == (int)Hardware.PolarityType.PolarityPositive)
+                else if (value == Polarity.Positive)
                     _c.StartTriggerPolarity = Hardware.PolarityType.PolarityPositive;
                 else 
                     throw new InvalidEnumArgumentException();
@@ -213,7 +213,7 @@ namespace Agilent.BasebandStudio.N5120
             }
             set
             {
-                if ((int)value == (int)Hardware.TriggerSource.TriggerSourceCWIT1)
+                if (value == TriggerSource.ExtTrigger1)
                     _c.StopTriggerSource = Hardware.TriggerSource.TriggerSourceCWIT1;
                 else if (value == TriggerSource.ExtTrigger2)
                     _c.StopTriggerSource = Hardware.TriggerSource.TriggerSourceCWIT2;
@@ -284,7 +284,7 @@ namespace Agilent.BasebandStudio.N5120
             {
                 if (value == Polarity.Negative)
                     _c.StopTriggerPolarity = Hardware.PolarityType.PolarityNegative;
-                else if ((int)value == (int)Hardware.PolarityType.PolarityPositive)
+                else if (value == Polarity.Positive)
                     _c.StopTriggerPolarity = Hardware.PolarityType.PolarityPositive;
                 else
                     throw new InvalidEnumArgumentException();

@@ -76,7 +76,7 @@ namespace Agilent.BasebandStudio.N5120
             }
             set
             {
-                if ((int)value == (int)Link.TlkBitRate.BitRate614_4)
+                if (value == TlkRate.R614_4)
                     _c.BitRate = Link.TlkBitRate.BitRate614_4;
                 else if (value == TlkRate.R1228_8)
                     _c.BitRate = Link.TlkBitRate.BitRate1228_8;

@@ -189,7 +189,7 @@ namespace Agilent.BasebandStudio.N5120
             {
                 if (value == N5120.FramePacking.Flexible)
                     _c.FramePacking = UplinkApi.FramePackingOption.Flexible;
-                else if ((int)value == (int)N5120.FramePacking.Packed)
+                else if (value == N5120.FramePacking.Packed)
                     _c.FramePacking = UplinkApi.FramePackingOption.Packed;
                 else
                     throw new InvalidEnumArgumentException();
@@ -256,7 +256,7 @@ namespace Agilent.BasebandStudio.N5120
                     _c.DestinationType = UplinkApi.DestinationTypeEnum.VSADestination;
                 else if (value == N5120.DestinationType.Ber)
                     _c.DestinationType = UplinkApi.DestinationTypeEnum.BERDestination;
-                else if ((int)value == (int)N5120.DestinationType.File)
+                else if (value == N5120.DestinationType.File)
                     _c.DestinationType = UplinkApi.DestinationTypeEnum.FileDestination;
                 else
                     throw new InvalidEnumArgumentException();

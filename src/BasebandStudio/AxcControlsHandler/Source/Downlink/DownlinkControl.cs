@@ -21,7 +21,7 @@ namespace Agilent.BasebandStudio.N5120 {
 		internal Downlink(N5103.Downlink.DownlinkController c)
 		{
 			_c = c;
-			_carriers = new ACData[(int)N5103.FrameBuilder.FrameBuilder.MAX_NUM_CARRIERS];
+			_carriers = new ACData[N5103.FrameBuilder.FrameBuilder.MAX_NUM_CARRIERS];
 			for (int i = 0; i < N5103.FrameBuilder.FrameBuilder.MAX_NUM_CARRIERS; i++)
 			{
 				_carriers[i] = new ACData(_c.GetCarrier(i));

@@ -17,8 +17,6 @@ namespace Agilent.BasebandStudio.N5120
     
     private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args) 
     {
-      Assembly asm = Assembly.GetCallingAssembly();
-
       Assembly[] loadedAssemblies = System.AppDomain.CurrentDomain.GetAssemblies();
       foreach (Assembly loadedAsm in loadedAssemblies)
       {

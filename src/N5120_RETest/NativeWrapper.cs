@@ -679,21 +679,21 @@ namespace Agilent.BasebandStudio.N5120
       if (e is MessagePostedEventArgs)
       {
         Message m = (e as MessagePostedEventArgs).GetMessage();
-        if (h != null)
-          h(this, new MessageReportedEventArgs(m));
+        if (_messageReported != null)
+          _messageReported(this, new MessageReportedEventArgs(m));
       }
     }
 
     #endregion
 
     #region event
-    private MessageReportedEventHandler h;
+    private MessageReportedEventHandler _messageReported;
     public event MessageReportedEventHandler MessageReported
     {
       [MethodImpl(MethodImplOptions.Synchronized)]
-      add { h += value; }
+      add { _messageReported += value; }
       [MethodImpl(MethodImplOptions.Synchronized)]
-      remove { h -= value; }
+      remove { _messageReported -= value; }
     }
 
     #endregion

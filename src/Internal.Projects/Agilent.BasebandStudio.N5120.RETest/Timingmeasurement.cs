@@ -352,10 +352,7 @@ namespace Agilent.BasebandStudio.N5120
 
         public double GetResult()
         {
-            double temp = _timeResult * _nsecUnitMultiplier;
-            double temp1 = Math.Round(temp);
-            temp1 *= _secUnitMultiplier;
-            return temp1;
+            return Math.Round(_timeResult * _nsecUnitMultiplier) * _secUnitMultiplier;
         }
     }
 }

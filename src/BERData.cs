@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Agilent.BasebandStudio;
-using ComponentModel=System.ComponentModel;
 using Ber=Agilent.BasebandStudio.N5103.BER;
 
 namespace Agilent.BasebandStudio.N5120

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Agilent.BasebandStudio;
-using Ber=Agilent.BasebandStudio.N5103.BER;
 
 namespace Agilent.BasebandStudio.N5120
 {
@@ -15,11 +14,5 @@ namespace Agilent.BasebandStudio.N5120
     ComDefaultInterface(typeof(CCW.IBerControl))]
     public partial class BerControl: CCW.IBerControl, Destination
     {
-        #region private
-
-        #endregion
-
-        #region constructor
-        #endregion
     }
 }

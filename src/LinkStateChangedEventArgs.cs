@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using N5103LinkSetupState = Agilent.BasebandStudio.N5103.Hardware.LinkSetupState;
-
 namespace Agilent.BasebandStudio.N5120
 {
     

@@ -1,5 +1,4 @@
 using System;
-using Hardware=Agilent.BasebandStudio.N5103.Hardware;
 using Link=Agilent.BasebandStudio.N5103.Link;
 using System.Runtime.InteropServices;
 using ComponentModel=System.ComponentModel;

@@ -59,7 +59,7 @@ namespace Agilent.BasebandStudio.N5120
         /// <summary>
         /// Constructor used by internal code to initialize the class.
         /// </summary>
-        /// <param name="C">
+        /// <param name="c">
         /// The object that initializes this class.
         /// </param>
         internal Uplink(UplinkApi.UplinkController c)
@@ -333,7 +333,7 @@ namespace Agilent.BasebandStudio.N5120
         /// <summary>
         /// Constructor used by internal code to initialize the class.
         /// </summary>
-        /// <param name="C">
+        /// <param name="c">
         /// The object that initializes this class.
         /// </param>
         internal VSA(UplinkApi.UplinkController c)
